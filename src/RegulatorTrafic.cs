@@ -1,0 +1,52 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Swaps two barriers every 5 seconds: one raised to y 22 while the other sits at y 0.
+/// </summary>
+public class RegulatorTrafic : MonoBehaviour
+{
+    public Transform block_1;
+    public Transform block_2;
+
+  
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        StartCoroutine(coroutineA());
+    }
+
+    /// <summary>
+    /// Each phase waits 5 seconds and then starts the other, so the cycle runs until this object is
+    /// disabled or destroyed.
+    /// </summary>
+    IEnumerator coroutineA()
+    {
+        StopCoroutine(coroutineB());
+        TraficUp();
+        yield return new WaitForSeconds(5);
+        yield return StartCoroutine(coroutineB());
+    }
+
+    IEnumerator coroutineB()
+    {
+        StopCoroutine(coroutineA());
+        TraficDown();
+        yield return new WaitForSeconds(5);
+        yield return StartCoroutine(coroutineA());
+    }
+
+    void TraficUp()
+    {
+        block_1.transform.position = new Vector3(block_1.transform.position.x, 22, block_1.transform.position.z);
+        block_2.transform.position = new Vector3(block_2.transform.position.x, 0, block_2.transform.position.z);
+    }
+
+    void TraficDown()
+    {
+        block_1.transform.position = new Vector3(block_1.transform.position.x, 0, block_1.transform.position.z);
+        block_2.transform.position = new Vector3(block_2.transform.position.x, 22, block_2.transform.position.z);
+    }
+}
