@@ -62,8 +62,7 @@ namespace UnityStandardAssets.Vehicles.Car
             if (PlayerPrefs.GetInt("Score") < score)
             {
                 PlayerPrefs.SetInt("Score", score);
-                // Unlike Start, this text has no "Best score " prefix.
-                bestScore.text = PlayerPrefs.GetInt("Score").ToString("0");
+                bestScore.text = "Best score " + PlayerPrefs.GetInt("Score").ToString("0");
             }
         }
         
