@@ -20,9 +20,6 @@ public static class Program
             Console.Write(Do(line));
     }
 
-    /// <summary>
-    /// Registers the scenes and opens the menu; returns the screen after the first frame.
-    /// </summary>
     public static string Start()
     {
         Player.scenes["StartScene 1"] = Scenes.Menu;
@@ -58,9 +55,6 @@ public static class Program
         return output + Screen();
     }
 
-    /// <summary>
-    /// The first component of that type name on an active object of the running scene.
-    /// </summary>
     public static Component Active(string type) => Player.objects.Where(g => g.activeInHierarchy)
         .SelectMany(g => g.GetComponents<Component>()).FirstOrDefault(c => c.GetType().Name == type);
 

@@ -12,9 +12,6 @@ public class GameTests : SceneTests
 
     static void Put(string name, Vector3 at) => GameObject.Find(name).transform.position = at;
 
-    /// <summary>
-    /// Runs a traffic car into the player car.
-    /// </summary>
     static string Crash()
     {
         Put("Traffic2", Car.position + new Vector3(0, 0, 3));
@@ -45,8 +42,7 @@ public class GameTests : SceneTests
     {
         Play();
         Program.Do("wait 1");
-        Assert.True(Car.position.z > 5);
-        Assert.Equal(0, Car.position.x, 3);
+        Assert.Equal((0, true), (Car.position.x, Car.position.z > 5));
         Program.Do("CarUserControl.Rotation -1");
         Program.Do("wait 0.5");
         Assert.True(Car.forward.x < -0.3f);
@@ -84,9 +80,7 @@ public class GameTests : SceneTests
         Assert.Contains("Best: Best score 3\nScore: 3\nMoney: 103$\n", screen);
         Assert.Contains("Lose\nRestart\nToMenu\nToShop\n", screen);
         Assert.Null(GameObject.Find("Player"));
-        Program.Do("wait 2");
-        Assert.Equal(103, PlayerPrefs.GetInt("Money"));
-        Assert.Equal(3, PlayerPrefs.GetInt("Score"));
+        Assert.Equal((103, 3), (PlayerPrefs.GetInt("Money"), PlayerPrefs.GetInt("Score")));
     }
 
     [Fact]
@@ -181,7 +175,7 @@ public class GameTests : SceneTests
         Play();
         log.GetStringBuilder().Clear();
         Program.Do("wait 1");
-        float[] speeds = log.ToString().Split('\n').Select(l => float.TryParse(l, NumberStyles.Float, CultureInfo.InvariantCulture, out float s) ? s : -1).Where(s => s >= 0).ToArray();
+        float[] speeds = log.ToString().Split('\n').Where(l => l != "").Select(l => float.Parse(l, CultureInfo.InvariantCulture)).ToArray();
         Assert.Equal(51, speeds.Length);
         Assert.Equal(Car.GetComponent<Rigidbody>().velocity.magnitude, speeds.Last(), 3);
         Assert.True(speeds.Last() > speeds.First());

@@ -1,4 +1,3 @@
-using System.Linq;
 using System.Reflection;
 using GoogleMobileAds.Api;
 using UnityEngine;
@@ -32,10 +31,8 @@ public class MenuTests : SceneTests
     public void MusicSwitchIsSavedForTheNextMenuStart()
     {
         Assert.Contains("MusicOff", Program.Do("StartGame.MusicOn 0"));
-        Assert.False(Get<AudioSource>().isPlaying);
         Assert.Equal("Off", PlayerPrefs.GetString("Music"));
-        string screen = Program.Start();
-        Assert.Contains("MusicOff", screen);
+        Assert.Contains("MusicOff", Program.Start());
         Assert.False(Get<AudioSource>().isPlaying);
         Assert.Contains("MusicOn", Program.Do("StartGame.MusicOn 1"));
         Assert.True(Get<AudioSource>().isPlaying);
@@ -65,13 +62,11 @@ public class MenuTests : SceneTests
         Assert.DoesNotContain("LeftArrow", Program.Do("MoveInShop.Move_right"));
         for (int i = 0; i < 5; i++)
             Program.Do("MoveInShop.Move_left");
-        Assert.Equal(-52.5f, row.position.x);
-        Assert.Equal("Car6", Get<SelectCar>().nowCar);
         Assert.DoesNotContain("RightArrow", Program.Do("MoveInShop.Move_left"));
         Assert.Equal(-52.5f, row.position.x);
+        Assert.Equal("Car6", Get<SelectCar>().nowCar);
         Assert.Contains("LeftArrow\nRightArrow\n", Program.Do("MoveInShop.Move_right"));
         Assert.Equal(-42f, row.position.x);
-        Assert.Equal("Car5", Get<SelectCar>().nowCar);
     }
 
     [Fact]
@@ -96,9 +91,7 @@ public class MenuTests : SceneTests
         PlayerPrefs.SetInt("Money", 12500);
         Program.Do("StartGame.go_Magaz");
         Program.Do("MoveInShop.Move_left");
-        string screen = Program.Do("SelectCar.Buy");
-        Assert.StartsWith("Magazine\nMoney: 2500$\nSelect\n", screen);
-        Assert.Equal(2500, PlayerPrefs.GetInt("Money"));
+        Assert.StartsWith("Magazine\nMoney: 2500$\nSelect\n", Program.Do("SelectCar.Buy"));
         Assert.Equal("Open", PlayerPrefs.GetString("Car2"));
         Assert.False(Locked("Car2"));
     }

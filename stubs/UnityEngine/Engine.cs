@@ -10,9 +10,6 @@ namespace UnityEngine
     {
         public static float timeScale = 1;
         public static float fixedDeltaTime = 0.02f;
-        /// <summary>
-        /// Scaled seconds since the start.
-        /// </summary>
         public static float time;
         public static float deltaTime => fixedDeltaTime * timeScale;
     }
@@ -45,9 +42,6 @@ namespace UnityEngine
 
     public static class Physics
     {
-        /// <summary>
-        /// The active colliders, triggers too, whose boxes touch the sphere.
-        /// </summary>
         public static Collider[] OverlapSphere(Vector3 position, float radius)
         {
             return Player.Colliders().Where(c =>
@@ -75,9 +69,6 @@ namespace UnityEngine
         public static void DeleteAll() => values.Clear();
     }
 
-    /// <summary>
-    /// The player's log is standard error.
-    /// </summary>
     public static class Debug
     {
         public static void Log(object message) => Console.Error.WriteLine(message);
@@ -87,9 +78,6 @@ namespace UnityEngine
     {
         static readonly System.Random random = new System.Random();
 
-        /// <summary>
-        /// From min up to, not including, max.
-        /// </summary>
         public static int Range(int min, int max) => random.Next(min, max);
     }
 
@@ -108,7 +96,7 @@ namespace UnityEngine
         public static void Quit() => quitting?.Invoke();
     }
 
-    public class AudioSource : Behaviour
+    public class AudioSource : Component
     {
         public bool isPlaying { get; private set; }
 
@@ -137,14 +125,8 @@ namespace UnityEngine.SceneManagement
 {
     public static class SceneManager
     {
-        /// <summary>
-        /// The named scene replaces the running one at the next frame.
-        /// </summary>
         public static void LoadScene(string sceneName) => LoadSceneAsync(sceneName);
 
-        /// <summary>
-        /// The scene takes over at the first frame at which allowSceneActivation is true.
-        /// </summary>
         public static AsyncOperation LoadSceneAsync(string sceneName)
         {
             var operation = new AsyncOperation { scene = sceneName };
@@ -156,7 +138,7 @@ namespace UnityEngine.SceneManagement
 
 namespace UnityEngine.UI
 {
-    public class Text : Behaviour
+    public class Text : Component
     {
         public string text = "";
     }
@@ -182,8 +164,6 @@ namespace UnityEngine.Events
 
 namespace UnityEngine.Rendering
 {
-    /// <summary>
-    /// CarWays imports this namespace and uses nothing of it; this type only lets the import build.
-    /// </summary>
+    // CarWays imports this namespace and uses nothing of it: this type lets the import build.
     public enum ShadowCastingMode { Off, On }
 }

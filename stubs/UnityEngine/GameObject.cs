@@ -46,31 +46,25 @@ namespace UnityEngine
 
         static object Remap(object value, Dictionary<object, object> copies)
         {
-            if (value is Array array && value.GetType().GetElementType().IsSubclassOf(typeof(Object)))
+            if (value is Object[] array)
             {
-                var copy = (Array)array.Clone();
+                var copy = (Object[])array.Clone();
                 for (int i = 0; i < copy.Length; i++)
-                    copy.SetValue(Remap(copy.GetValue(i), copies), i);
+                    copy[i] = (Object)Remap(copy[i], copies);
                 return copy;
             }
             if (value is UnityEvent e)
             {
                 var copy = new UnityEvent();
                 foreach (UnityAction call in e.calls)
-                    copy.AddListener(copies.TryGetValue(call.Target ?? e, out object target)
+                    copy.AddListener(call.Target != null && copies.TryGetValue(call.Target, out object target)
                         ? (UnityAction)Delegate.CreateDelegate(typeof(UnityAction), target, call.Method) : call);
                 return copy;
             }
             return value != null && copies.TryGetValue(value, out object mapped) ? mapped : value;
         }
 
-        /// <summary>
-        /// Removes the object and its children at the end of the frame.
-        /// </summary>
-        public static void Destroy(GameObject obj)
-        {
-            Player.doomed.Add(obj);
-        }
+        public static void Destroy(GameObject obj) => Player.doomed.Add(obj);
     }
 
     public class GameObject : Object
@@ -119,9 +113,6 @@ namespace UnityEngine
                 Player.Enable(this, value);
         }
 
-        /// <summary>
-        /// The first active object of the running scene with exactly this name, or null.
-        /// </summary>
         public static GameObject Find(string name) => Player.objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
     }
 
@@ -164,21 +155,14 @@ namespace UnityEngine
 
         public void SetParent(Transform newParent, bool worldPositionStays)
         {
-            Vector3 p = position;
-            Quaternion r = rotation;
+            (Vector3 p, Quaternion r) = (position, rotation);
             parentTransform?.children.Remove(this);
             parentTransform = newParent;
             newParent?.children.Add(this);
             if (worldPositionStays)
-            {
-                position = p;
-                rotation = r;
-            }
+                (position, rotation) = (p, r);
         }
 
-        /// <summary>
-        /// Moves along the object's own axes.
-        /// </summary>
         public void Translate(float x, float y, float z)
         {
             position += rotation * new Vector3(x, y, z);
@@ -189,11 +173,7 @@ namespace UnityEngine
     {
     }
 
-    public class Behaviour : Component
-    {
-    }
-
-    public class MonoBehaviour : Behaviour
+    public class MonoBehaviour : Component
     {
         internal bool awake, started;
 
@@ -208,19 +188,10 @@ namespace UnityEngine
             return c;
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            Player.coroutines.RemoveAll(c => c.routine == routine);
-        }
+        public void StopCoroutine(IEnumerator routine) => Player.coroutines.RemoveAll(c => c.routine == routine);
 
-        public void StopAllCoroutines()
-        {
-            Player.coroutines.RemoveAll(c => c.owner == this);
-        }
+        public void StopAllCoroutines() => Player.coroutines.RemoveAll(c => c.owner == this);
 
-        /// <summary>
-        /// Calls a message such as Update by name, public or not, when the script has it.
-        /// </summary>
         internal void Send(string message, params object[] args)
         {
             MethodInfo m = GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);

@@ -8,14 +8,8 @@ namespace UnityEngine
 {
     public static class Player
     {
-        /// <summary>
-        /// The builders of the scenes, by scene name.
-        /// </summary>
         public static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         public static string scene;
-        /// <summary>
-        /// Every object of the running scene; prefab templates stay out of it.
-        /// </summary>
         public static readonly List<GameObject> objects = new List<GameObject>();
 
         internal static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
@@ -24,9 +18,6 @@ namespace UnityEngine
         static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
         static bool loading;
 
-        /// <summary>
-        /// Replaces the running scene with the named one, then wakes its active objects.
-        /// </summary>
         public static void Load(string name)
         {
             foreach (GameObject go in objects)
@@ -41,9 +32,8 @@ namespace UnityEngine
             scenes[name]();
             loading = false;
             foreach (GameObject go in objects.ToArray())
-                if (go.activeInHierarchy)
-                    foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().ToArray())
-                        Wake(b);
+                if (go.transform.parent == null && go.activeSelf)
+                    Enable(go, true);
         }
 
         /// <summary>
@@ -51,20 +41,11 @@ namespace UnityEngine
         /// </summary>
         public static GameObject Prefab(GameObject go)
         {
-            foreach (GameObject g in Tree(go))
-            {
-                objects.Remove(g);
-                g.live = false;
-            }
-            return go;
-        }
-
-        static IEnumerable<GameObject> Tree(GameObject go)
-        {
-            yield return go;
+            objects.Remove(go);
+            go.live = false;
             for (int i = 0; i < go.transform.childCount; i++)
-                foreach (GameObject g in Tree(go.transform.GetChild(i).gameObject))
-                    yield return g;
+                Prefab(go.transform.GetChild(i).gameObject);
+            return go;
         }
 
         static void Wake(MonoBehaviour b)
@@ -77,10 +58,6 @@ namespace UnityEngine
             b.Send("OnEnable");
         }
 
-        /// <summary>
-        /// Sends OnEnable (after Awake the first time) or OnDisable through the object and its active
-        /// children; a disabled script's coroutines end.
-        /// </summary>
         internal static void Enable(GameObject go, bool on)
         {
             if (!go.live || loading)
@@ -100,12 +77,9 @@ namespace UnityEngine
                     Enable(go.transform.GetChild(i).gameObject, on);
         }
 
-        static IEnumerable<MonoBehaviour> Scripts() => objects.ToArray().Where(g => g.activeInHierarchy)
-            .SelectMany(g => g.components.OfType<MonoBehaviour>().ToArray());
-
         static void Send(string message)
         {
-            foreach (MonoBehaviour b in Scripts())
+            foreach (MonoBehaviour b in objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<MonoBehaviour>()).ToArray())
             {
                 if (!b.started)
                 {
@@ -130,7 +104,7 @@ namespace UnityEngine
             if (Time.timeScale > 0)
             {
                 Send("FixedUpdate");
-                foreach (Rigidbody body in objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Rigidbody>()).Where(r => r != null).ToArray())
+                foreach (Rigidbody body in objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Rigidbody>()).ToArray())
                     body.transform.position += body.velocity * Time.deltaTime;
                 Triggers();
             }
@@ -148,10 +122,6 @@ namespace UnityEngine
             doomed.Clear();
         }
 
-        /// <summary>
-        /// OnTriggerEnter and OnTriggerExit on both objects when two boxes, one of them a trigger,
-        /// start or stop overlapping.
-        /// </summary>
         static void Triggers()
         {
             Collider[] all = Colliders().ToArray();

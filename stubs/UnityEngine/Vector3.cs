@@ -42,9 +42,6 @@ namespace UnityEngine
 
         public static Quaternion identity => new Quaternion(0, 0, 0, 1);
 
-        /// <summary>
-        /// Degrees about z, then x, then y, as Unity applies them.
-        /// </summary>
         public static Quaternion Euler(float x, float y, float z) => Axis(0, 1, 0, y) * Axis(1, 0, 0, x) * Axis(0, 0, 1, z);
 
         static Quaternion Axis(float ax, float ay, float az, float degrees)
