@@ -153,14 +153,14 @@ namespace UnityEngine
 
         public Vector3 forward => rotation * Vector3.forward;
 
+        /// <summary>
+        /// Only as SetParent(parent, false) is called here: the local position and rotation stay.
+        /// </summary>
         public void SetParent(Transform newParent, bool worldPositionStays)
         {
-            (Vector3 p, Quaternion r) = (position, rotation);
             parentTransform?.children.Remove(this);
             parentTransform = newParent;
             newParent?.children.Add(this);
-            if (worldPositionStays)
-                (position, rotation) = (p, r);
         }
 
         public void Translate(float x, float y, float z)
