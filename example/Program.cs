@@ -40,7 +40,8 @@ public static class Program
         string[] call = words.Length > 0 ? words[0].Split('.') : new string[0];
         var output = new StringBuilder();
         int number = 0;
-        MethodInfo method = call.Length == 2 ? Active(call[0])?.GetType().GetMethod(call[1]) : null;
+        Component target = call.Length == 2 ? Active(call[0]) : null;
+        MethodInfo method = target?.GetType().GetMethod(call[1]);
         if (words.Length == 2 && words[0] == "wait" && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds))
             for (int i = 0; i < Math.Round(seconds / Time.fixedDeltaTime); i++)
                 Player.Frame();
@@ -48,7 +49,7 @@ public static class Program
             foreach (GameObject go in Player.objects.Where(g => g.activeInHierarchy && g.GetComponent<Collider>() != null))
                 output.AppendLine($"{go.name} {go.tag} {go.transform.position}");
         else if (method != null && method.GetParameters().Length == words.Length - 1 && (words.Length == 1 || int.TryParse(words[1], out number)))
-            method.Invoke(Active(call[0]), words.Length == 1 ? null : new object[] { number });
+            method.Invoke(target, words.Length == 1 ? null : new object[] { number });
         else
             return "Cannot read: " + line + "\n";
         Player.Frame();

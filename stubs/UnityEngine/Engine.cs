@@ -110,7 +110,6 @@ namespace UnityEngine
         internal string scene;
     }
 
-    [AttributeUsage(AttributeTargets.Class)]
     public class RequireComponent : Attribute
     {
         public RequireComponent(Type type) { }
