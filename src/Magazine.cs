@@ -29,12 +29,17 @@ public class Magazine : MonoBehaviour
 
         rewardBasedVideo = RewardBasedVideoAd.Instance;
 
-        // Handlers are added once; a new ad is requested each time a video closes so the next show
-        // has one ready.
+        // Handlers are added here and taken off in OnDestroy; a new ad is requested each time a video
+        // closes so the next show has one ready.
         rewardBasedVideo.OnAdRewarded += HandleRewardBasedVideoRewarded;
 
         rewardBasedVideo.OnAdClosed += HandleRewardBasedVideoClosed;
         RequestRewardBasedVideo();
+    }
+    private void OnDestroy()
+    {
+        rewardBasedVideo.OnAdRewarded -= HandleRewardBasedVideoRewarded;
+        rewardBasedVideo.OnAdClosed -= HandleRewardBasedVideoClosed;
     }
     // Video Request
     public void RequestRewardBasedVideo()

@@ -27,7 +27,7 @@ public class RegulatorTrafic : MonoBehaviour
         StopCoroutine(coroutineB());
         TraficUp();
         yield return new WaitForSeconds(5);
-        yield return StartCoroutine(coroutineB());
+        StartCoroutine(coroutineB());
     }
 
     IEnumerator coroutineB()
@@ -35,7 +35,7 @@ public class RegulatorTrafic : MonoBehaviour
         StopCoroutine(coroutineA());
         TraficDown();
         yield return new WaitForSeconds(5);
-        yield return StartCoroutine(coroutineA());
+        StartCoroutine(coroutineA());
     }
 
     void TraficUp()

@@ -32,10 +32,12 @@ public class RestartScript : MonoBehaviour
    
     public void go_to_Menu()
     {
+        Time.timeScale = 1f;
         SceneManager.LoadScene("StartScene 1");
     }
     public void go_to_Shop()
     {
+        Time.timeScale = 1f;
         SceneManager.LoadScene("Magazine");
     }
 
@@ -58,6 +60,7 @@ public class RestartScript : MonoBehaviour
 
     public void res_Game()
     {
+        Time.timeScale = 1f;
         SceneManager.LoadScene("ScenOne 1");
 
     }

@@ -105,7 +105,7 @@ public class StartGame : MonoBehaviour
 
     public void go_Magaz()
     {
-        SceneManager.LoadScene("Magazine");
+        sceneLoadingOperation_2.allowSceneActivation = true;
         load.gameObject.SetActive(true);
 
     }

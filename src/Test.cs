@@ -28,12 +28,12 @@ public class Test : MonoBehaviour
         // Running time in seconds, summed from scaled frame times.
         time += 1f * Time.deltaTime;
 
-        if (time % 2 == 0)
+        if ((int)time % 2 == 0)
         {
             startPoint = transform.position;
         }
 
-        if (time % 2 != 0)
+        if ((int)time % 2 != 0)
         {
             finishPoint = transform.position;
         }

@@ -163,7 +163,9 @@ public class GameTests : SceneTests
         Assert.Equal(at.z, Car.position.z);
         Assert.Contains("Pause", Program.Do("RestartScript.Resume"));
         Assert.True(Car.position.z > at.z);
+        Program.Do("RestartScript.Pause");
         Assert.Contains("Score: 0\n", Program.Do("RestartScript.res_Game"));
+        Assert.DoesNotContain("Help", Program.Do("wait 4.5"));
         Assert.StartsWith("StartScene 1\n", Program.Do("RestartScript.go_to_Menu"));
         Play();
         Assert.StartsWith("Magazine\n", Program.Do("RestartScript.go_to_Shop"));

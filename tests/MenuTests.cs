@@ -5,13 +5,6 @@ using Xunit;
 
 public class MenuTests : SceneTests
 {
-    public MenuTests()
-    {
-        // The ad stand-in lives for the whole run; earlier shops' handlers go.
-        foreach (string e in new[] { "OnAdRewarded", "OnAdClosed" })
-            typeof(RewardBasedVideoAd).GetField(e, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(RewardBasedVideoAd.Instance, null);
-    }
-
     static bool Locked(string car) => GameObject.Find(car).transform.GetChild(0).gameObject.activeSelf;
 
     [Fact]
@@ -112,6 +105,10 @@ public class MenuTests : SceneTests
     {
         PlayerPrefs.SetInt("Money", 1200);
         Program.Do("StartGame.go_Magaz");
+        Program.Do("Magazine.Back");
+        Program.Do("StartGame.go_Magaz");
+        var handlers = (System.Delegate)typeof(RewardBasedVideoAd).GetField("OnAdRewarded", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(RewardBasedVideoAd.Instance);
+        Assert.Single(handlers.GetInvocationList());
         string rewarded = Program.Do("Magazine.ShowVideoRequest");
         Assert.Contains("Congratulations", rewarded);
         Assert.DoesNotContain("WatchAd", rewarded);

@@ -21,7 +21,12 @@ namespace UnityEngine
         public static void Load(string name)
         {
             foreach (GameObject go in objects)
+            {
                 go.live = false;
+                foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour>())
+                    if (b.awake)
+                        b.Send("OnDestroy");
+            }
             objects.Clear();
             loads.Clear();
             coroutines.Clear();
