@@ -8,7 +8,7 @@ public class CarWays : MonoBehaviour
     public float Speed = 0.1f;
 
     private float j;
-    private float x;
+    private float startSpeed;
 
     private Rigidbody rb;
 
@@ -17,9 +17,9 @@ public class CarWays : MonoBehaviour
     // Use this for initialization
     void Start() {
         rb = GetComponent<Rigidbody>();
-        // The starting speed is kept in x so UpSpeed can restore it after DownSpeed or Stop set
+        // startSpeed keeps the starting speed so UpSpeed can restore it after DownSpeed or Stop set
         // Speed to 0.
-        x = Speed;
+        startSpeed = Speed;
         startPos = transform.position;
     }
 
@@ -39,7 +39,7 @@ public class CarWays : MonoBehaviour
 
     private void OnEnable()
     {
-        x = Speed;
+        startSpeed = Speed;
         startPos = transform.position;
         startRot = transform.rotation;
     }
@@ -48,7 +48,7 @@ public class CarWays : MonoBehaviour
     {
         // Disabling restores the original speed and starting pose, so re-enabling starts the car
         // over.
-        Speed = x;
+        Speed = startSpeed;
         transform.position = startPos;
         transform.rotation = startRot;
         Debug.Log("LOl_Car");
@@ -56,7 +56,7 @@ public class CarWays : MonoBehaviour
 
     public void UpSpeed()
     {
-        Speed = x;
+        Speed = startSpeed;
     }
     
     public void DownSpeed()

@@ -4,9 +4,9 @@ public class HumanScript : MonoBehaviour
 {
     public float Speed = 0.1f;
     /// <summary>
-    /// x keeps the walking speed so Stop() can zero Speed and UpSpeed() restore it.
+    /// startSpeed keeps the walking speed so Stop() can zero Speed and UpSpeed() restore it.
     /// </summary>
-    private float x;
+    private float startSpeed;
 
     // Start is called before the first frame update
 
@@ -14,14 +14,14 @@ public class HumanScript : MonoBehaviour
     private Quaternion startRot;
     void Start()
     {
-        x = Speed;
+        startSpeed = Speed;
         startPos = transform.position;
         
     }
 
     void OnEnable()
     {
-        x = Speed;
+        startSpeed = Speed;
         startPos = transform.position;
         startRot = transform.rotation;
     }
@@ -31,7 +31,7 @@ public class HumanScript : MonoBehaviour
     /// </summary>
     void OnDisable()
     {
-        Speed = x;
+        Speed = startSpeed;
         transform.position = startPos;
         transform.rotation = startRot;
         Debug.Log("LOl_Human");
@@ -48,7 +48,7 @@ public class HumanScript : MonoBehaviour
     }
     public void UpSpeed()
     {
-        Speed = x;
+        Speed = startSpeed;
     }
     public void Stop()
     {
