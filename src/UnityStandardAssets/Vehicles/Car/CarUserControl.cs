@@ -30,18 +30,18 @@ namespace UnityStandardAssets.Vehicles.Car
         private void Start()
         {
             bestScore.text = "Best score " + PlayerPrefs.GetInt("Score").ToString("0");
-            StartCoroutine(gog());
+            StartCoroutine(CountScore());
         }
 
         
         
-        public IEnumerator gog()
+        public IEnumerator CountScore()
         {
             // Each run waits one second, adds a point and starts a fresh copy of itself, so the
             // score grows by one per second until Stop ends every coroutine on this object.
             yield return new WaitForSeconds(1);
             score++;
-            StartCoroutine(gog());
+            StartCoroutine(CountScore());
         }
         
         

@@ -16,17 +16,17 @@ namespace UnityStandardAssets.Vehicles.Car
         // Use this for initialization
         void Start()
         {
-            StartCoroutine(gog());
+            StartCoroutine(CountScore());
         }
         /// <summary>
         /// Restarts itself each second; WaitForSeconds uses scaled time, so a pause freezes the
         /// count, and Stop() ends it.
         /// </summary>
-        IEnumerator gog()
+        IEnumerator CountScore()
         {
             yield return new WaitForSeconds(1);
             score++;
-            StartCoroutine(gog());
+            StartCoroutine(CountScore());
         }
         public void Stop()
         {
