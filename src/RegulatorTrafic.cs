@@ -15,27 +15,27 @@ public class RegulatorTrafic : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        StartCoroutine(coroutineA());
+        StartCoroutine(UpPhase());
     }
 
     /// <summary>
     /// Each phase waits 5 seconds and then starts the other, so the cycle runs until this object is
     /// disabled or destroyed.
     /// </summary>
-    IEnumerator coroutineA()
+    IEnumerator UpPhase()
     {
-        StopCoroutine(coroutineB());
+        StopCoroutine(DownPhase());
         TraficUp();
         yield return new WaitForSeconds(5);
-        StartCoroutine(coroutineB());
+        StartCoroutine(DownPhase());
     }
 
-    IEnumerator coroutineB()
+    IEnumerator DownPhase()
     {
-        StopCoroutine(coroutineA());
+        StopCoroutine(UpPhase());
         TraficDown();
         yield return new WaitForSeconds(5);
-        StartCoroutine(coroutineA());
+        StartCoroutine(UpPhase());
     }
 
     void TraficUp()
