@@ -18,7 +18,7 @@ public class StartGame : MonoBehaviour
     public RectTransform load;
 
     AsyncOperation sceneLoadingOperation;
-    AsyncOperation sceneLoadingOperation_2;
+    AsyncOperation shopLoadingOperation;
 
     /// <summary>
     /// Menu scene: music setting, first-launch car, saved best score and money, preloaded scenes
@@ -54,10 +54,10 @@ public class StartGame : MonoBehaviour
         load.gameObject.SetActive(false);
         // Both scenes load in the background but stay hidden until allowSceneActivation is set.
         sceneLoadingOperation = SceneManager.LoadSceneAsync(sceneToLoad);
-        sceneLoadingOperation_2 = SceneManager.LoadSceneAsync("Magazine");
+        shopLoadingOperation = SceneManager.LoadSceneAsync("Magazine");
 
         sceneLoadingOperation.allowSceneActivation = false;
-        sceneLoadingOperation_2.allowSceneActivation = false;
+        shopLoadingOperation.allowSceneActivation = false;
 
         // adMobLoaded is static, so the SDK starts and the banner is requested once per run, not
         // on each menu visit.
@@ -105,7 +105,7 @@ public class StartGame : MonoBehaviour
 
     public void go_Magaz()
     {
-        sceneLoadingOperation_2.allowSceneActivation = true;
+        shopLoadingOperation.allowSceneActivation = true;
         load.gameObject.SetActive(true);
 
     }
