@@ -17,19 +17,19 @@ public class Generetion : MonoBehaviour
     /// </summary>
     public void right()
     {
-        Exsplosion(new Vector3(transform.position.x - 200, 0, transform.position.z), 1);
+        Spawn(new Vector3(transform.position.x - 200, 0, transform.position.z), 1);
     }
     public void left()
     {
-        Exsplosion(new Vector3(transform.position.x + 200, 0, transform.position.z), 1);
+        Spawn(new Vector3(transform.position.x + 200, 0, transform.position.z), 1);
     }
     public void top()
     {
-        Exsplosion(new Vector3(transform.position.x, 0, transform.position.z + 200), 1);
+        Spawn(new Vector3(transform.position.x, 0, transform.position.z + 200), 1);
     }
     public void down()
     {
-        Exsplosion(new Vector3(transform.position.x, 0, transform.position.z - 200), 1);
+        Spawn(new Vector3(transform.position.x, 0, transform.position.z - 200), 1);
     }
 
     /// <summary>
@@ -79,7 +79,7 @@ public class Generetion : MonoBehaviour
     /// A random block spawns only if nothing overlaps a 1-unit sphere at the centre, so a filled
     /// cell is never filled twice; Block needs at least one prefab.
     /// </summary>
-    void Exsplosion(Vector3 center,float radius)
+    void Spawn(Vector3 center,float radius)
     {
         Collider[] hitColliders = Physics.OverlapSphere(center, radius); //собираются колайдеры объектов внутри сферы
         i = Random.Range(0, Block.Length);
