@@ -19,12 +19,12 @@ public class MoveInShop : MonoBehaviour
     {
         // The stop holds only when x equals rightBlock exactly; from 0 that is five steps of 10.5
         // to -52.5.
-        if (MoveCube.transform.position.x != rightBlock)
+        if (MoveCube.position.x != rightBlock)
         {
-            MoveCube.position = Vector3.MoveTowards(MoveCube.transform.position, new Vector3(MoveCube.transform.position.x + 10.5f, MoveCube.transform.position.y, MoveCube.transform.position.z), -10.5f);
+            MoveCube.position = Vector3.MoveTowards(MoveCube.position, new Vector3(MoveCube.position.x + 10.5f, MoveCube.position.y, MoveCube.position.z), -10.5f);
             LeftArrow.SetActive(true);
         }
-        else if(MoveCube.transform.position.x == rightBlock)
+        else if(MoveCube.position.x == rightBlock)
             {
                 RightArrow.SetActive(false);
             }
@@ -32,13 +32,13 @@ public class MoveInShop : MonoBehaviour
 
     public void Move_right()
     {
-        if (MoveCube.transform.position.x != leftBlock)
+        if (MoveCube.position.x != leftBlock)
         {
             // The target is exactly 10.5 away, so this is a full 10.5 step toward +x.
-            MoveCube.position = Vector3.MoveTowards(MoveCube.transform.position, new Vector3(MoveCube.transform.position.x + 10.5f, MoveCube.transform.position.y, MoveCube.transform.position.z), 10.5f);
+            MoveCube.position = Vector3.MoveTowards(MoveCube.position, new Vector3(MoveCube.position.x + 10.5f, MoveCube.position.y, MoveCube.position.z), 10.5f);
             RightArrow.SetActive(true);
         }
-        else if(MoveCube.transform.position.x <= leftBlock)
+        else if(MoveCube.position.x <= leftBlock)
             {
                 LeftArrow.SetActive(false);
             }

@@ -40,13 +40,13 @@ public class RegulatorTrafic : MonoBehaviour
 
     void TraficUp()
     {
-        block_1.transform.position = new Vector3(block_1.transform.position.x, 22, block_1.transform.position.z);
-        block_2.transform.position = new Vector3(block_2.transform.position.x, 0, block_2.transform.position.z);
+        block_1.position = new Vector3(block_1.position.x, 22, block_1.position.z);
+        block_2.position = new Vector3(block_2.position.x, 0, block_2.position.z);
     }
 
     void TraficDown()
     {
-        block_1.transform.position = new Vector3(block_1.transform.position.x, 0, block_1.transform.position.z);
-        block_2.transform.position = new Vector3(block_2.transform.position.x, 22, block_2.transform.position.z);
+        block_1.position = new Vector3(block_1.position.x, 0, block_1.position.z);
+        block_2.position = new Vector3(block_2.position.x, 22, block_2.position.z);
     }
 }
