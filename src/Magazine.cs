@@ -66,7 +66,7 @@ public class Magazine : MonoBehaviour
     public void MoneyPlus()
     {
         PlayerPrefs.SetInt("Money", PlayerPrefs.GetInt("Money") + 500);
-        moneyText.text = (PlayerPrefs.GetInt("Money")).ToString() + "$";
+        moneyText.text = PlayerPrefs.GetInt("Money").ToString() + "$";
 
         congratulations.SetActive(false);
         reclam.SetActive(true);

@@ -29,7 +29,7 @@ public class SelectCar : MonoBehaviour
             PlayerPrefs.SetString("Now Car", "Car1");
             SelectButton.SetActive(false);
         }
-        moneyText.text = (PlayerPrefs.GetInt("Money")).ToString("0") + "$";
+        moneyText.text = PlayerPrefs.GetInt("Money").ToString("0") + "$";
     }
 
     /// <summary>
@@ -83,12 +83,12 @@ public class SelectCar : MonoBehaviour
             PlayerPrefs.SetInt("Money", PlayerPrefs.GetInt("Money") - 10000);
             PlayerPrefs.SetString(nowCar,"Open");
             // GameObject.Find only returns an active object with exactly this name.
-            GameObject.Find(nowCar).gameObject.transform.GetChild(0).gameObject.SetActive(false);
+            GameObject.Find(nowCar).transform.GetChild(0).gameObject.SetActive(false);
             HowMuchButton.SetActive(false);
             BuyButton.SetActive(false);
             SelectButton.SetActive(true);
 
-            moneyText.text = (PlayerPrefs.GetInt("Money")).ToString() + "$";
+            moneyText.text = PlayerPrefs.GetInt("Money").ToString() + "$";
 
         }
     }

@@ -14,7 +14,6 @@ public class Speedometr : MonoBehaviour
     void Update()
     {
         // Speed of the body in units per second, logged every frame.
-        float s = rb.velocity.magnitude;
-        Debug.Log(s);
+        Debug.Log(rb.velocity.magnitude);
     }
 }

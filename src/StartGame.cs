@@ -48,8 +48,8 @@ public class StartGame : MonoBehaviour
 
         }
 
-        bestScore.text = "Best score " + (PlayerPrefs.GetInt("Score")).ToString("0");
-        money.text = (PlayerPrefs.GetInt("Money")).ToString("0") + "$";
+        bestScore.text = "Best score " + PlayerPrefs.GetInt("Score").ToString("0");
+        money.text = PlayerPrefs.GetInt("Money").ToString("0") + "$";
 
         load.gameObject.SetActive(false);
         // Both scenes load in the background but stay hidden until allowSceneActivation is set.

@@ -26,7 +26,7 @@ public class Test : MonoBehaviour
     void Update()
     {
         // Running time in seconds, summed from scaled frame times.
-        time += 1f * Time.deltaTime;
+        time += Time.deltaTime;
 
         if ((int)time % 2 == 0)
         {
